@@ -55,7 +55,7 @@ public static class Program
             Solid(Make("Ground", "Platform"));
             Solid(Make("Water", "Water"));
             CameraFollow camera = Make("Camera").AddComponent<CameraFollow>();
-            camera.transform.position = new Vector3(camera.transform.position.x, 0f, -10f);
+            camera.transform.position += new Vector3(0f, 0f, -10f);
             camera.target = player.transform;
             camera.offset = new Vector3(2f, 1f, 0f);
 
@@ -86,7 +86,6 @@ public static class Program
         else if (words[0] == "touch" || words[0] == "leave") Contact(words[0] == "touch", GameObject.Find(words[1]));
         else if (words[0] != "") Click(words[0]);
         Frame();
-        Input.keyDown = null;
     }
 
     static void Contact(bool touch, GameObject other)
