@@ -5,22 +5,24 @@ public class SettingsMenu : MonoBehaviour
 {
     public GameObject settingsPanel;
     private bool isOpen;
+    private float previousTimeScale = 1;
 
     void Update()
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            // Escape toggles; timeScale follows the panel so the game is paused while it is open.
+            // Escape toggles; the game is paused while the panel is open, then set back as it was.
             isOpen = !isOpen;
             settingsPanel.SetActive(isOpen);
 
             if (isOpen)
             {
+                previousTimeScale = Time.timeScale;
                 Time.timeScale = 0; 
             }
             else
             {
-                Time.timeScale = 1; 
+                Time.timeScale = previousTimeScale; 
             }
         }
     }
@@ -35,6 +37,6 @@ public class SettingsMenu : MonoBehaviour
         settingsPanel.SetActive(false);
         // Keeps isOpen in sync so the next Escape opens rather than closes.
         isOpen = false;
-        Time.timeScale = 1;
+        Time.timeScale = previousTimeScale;
     }
 }

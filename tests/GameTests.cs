@@ -149,7 +149,8 @@ public class GameTests
         Play("OyunSahnesi", "touch Cicek1", "E", "touch Cicek2", "E", "touch Cicek3", "E");
         Assert.True(Active("KazanmaPanel"));
         Assert.Equal(0f, Time.timeScale);
-        Steps("touch Kapulubi", "E");
+        Steps("Escape", "Escape", "Escape", "CloseSettings", "touch Kapulubi", "E");
+        Assert.Equal(0f, Time.timeScale);
         Assert.Equal("3", Text("CicekMiktar"));
     }
 
